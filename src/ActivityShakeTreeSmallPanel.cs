@@ -1,0 +1,317 @@
+using System.Collections.Generic;
+using WelroTro.Data.Shop;
+using WelroTro.HttpCommand;
+using LitJson;
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Daily prize tree: free shakes are used first, then paid exchanges costing diamonds, each
+/// animated before the reward popup.
+/// </summary>
+public class ActivityShakeTreeSmallPanel : MonoBehaviour
+{
+    public Image bg;
+    public Image numberimage;
+    public Image numberimage2;
+
+    public Text FreeNumText;
+    public GameObject ColdDownTime;
+
+    public Text FreeDescribeText;
+
+    public Button Freebtn;
+    public Button Changebtn;
+    public Button DisEnablebtn;
+    public Text btnText;
+    public ActivityShakeTreeData data;
+    public SkeletonAnimation skeleanimationTree;
+    public SkeletonAnimation skeleanimationEffect;
+    public GameObject rewardPrefab;
+    UIGridPanel gridPanel;
+    string _name;
+    private List<AwardData> awardList = new List<AwardData>();
+    void Awake()
+    {
+        
+    }
+    void OnDestroy()
+    {
+        AssetResources.instance.RemoveUseAsseteName(_name);
+    }
+    public void Init(ActivityShakeTreeData data)
+    {
+        this.data = data;
+
+        _name = "activity/" + data.Activity_ImageFileName;
+        ButtonUpdate();
+        numberimagescale();
+        AnimNormal();
+    }
+    public void state()
+    {
+        foundprefabs();
+    }
+    public void foundprefabs()
+    {
+        _name = "activity/ShakeRewardPrefabs";
+
+        // Expects the ShakeRewardPrefabs bundle to be loaded already; nothing here waits for it.
+        GameObject rewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject rewardInstance = Instantiate(rewardPrefab) as GameObject;
+        rewardInstance.gameObject.transform.parent = GameObject.Find("PlayerInfoUI/PlayerInfoUICanvas").transform;
+        rewardInstance.transform.localPosition = new Vector3(0, -93, 0);
+        rewardInstance.transform.localScale = new Vector3(1, 1, 1);
+        // beishu and rewardNum come from the last successful luckDraw reply.
+        rewardInstance.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
+    }
+    void AnimNormal()
+    {
+        skeleanimationEffect.loop = true;
+        skeleanimationTree.loop = true;
+        skeleanimationEffect.AnimationName = "shu_stop_add";
+        skeleanimationTree.AnimationName = "shu_stop";
+
+
+        // Detaching here stops the completion handler from firing again on the looping idle
+        // animation.
+        skeleanimationTree.state.Complete -= this.CompleteCallBack;
+    }
+
+    void AnimShake()
+    {
+        skeleanimationEffect.loop = false;
+        skeleanimationTree.loop = false;
+        skeleanimationEffect.AnimationName = "shu_Click_add";
+        skeleanimationTree.AnimationName = "shu_Click";
+
+        // The handler is attached once per shake and removed in AnimNormal, so it runs once per
+        // shake animation.
+        skeleanimationTree.state.Complete += this.CompleteCallBack;
+    }
+
+    public  void CompleteCallBack(Spine.AnimationState state, int trackIndex, int loopCount)
+    {
+        AnimNormal();
+        // awardList is never filled in this class, so this check never opens the popup.
+        if(awardList.Count>0)
+        {
+            foundprefabs();
+        }
+        
+    }
+        public void ShakeTreeCallBack()
+    {
+        StartSweepStake();
+    }
+    public void ShakeTreeSuccessByFree(bool isSuccess)
+    {
+       
+        // Local free-shake timer restarts at 24 h = 86400 s; the free count itself is not
+        // decremented here.
+        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGiveTime = 24 * 3600;
+        NetLoading.GetInstance().EndLoading();
+
+        ButtonUpdate();
+        numberimagescale();
+        AnimShake();
+    }
+    public void ShakeTreeSuccessByExchange(bool isSuccess)
+    {
+        // Guards against the local exchange count going below zero.
+        if(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber!=0)
+        { 
+        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber - 1;
+        }
+        NetLoading.GetInstance().EndLoading();
+
+        ButtonUpdate();
+        numberimagescale();
+        AnimShake();
+    }
+    public void StartSweepStake()
+    {
+        if(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber>0)
+        {
+            ShakeByPhp(ShakeTreeSuccessByFree);
+            NetLoading.GetInstance().ShowLoading();
+        }
+        else
+        {
+            
+            // 50 diamonds is the local minimum before a paid shake is attempted; the server still
+            // decides the charge.
+            if(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerDiamonds <50)
+            {
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg("钻石不足请及时充值", "PlayerInfoUICanvas");
+
+            }
+            
+            else if(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber>0)
+            {
+                ShakeByPhp(ShakeTreeSuccessByExchange);
+                NetLoading.GetInstance().ShowLoading();
+               
+            }
+            else
+            {
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg("本日兑换次数已用光", "PlayerInfoUICanvas");
+            }
+
+        }
+    }
+    public void ShakeByPhp(CommandDelegateGameCallBack gameEventCallBack)
+    {
+        HttpFormData FormData = new HttpFormData();
+        FormData.AddField("playerID", WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.playerID);
+
+
+
+        HttpCommandByPhp httpCommand = new HttpCommandByPhp();
+        httpCommand.HttpCommandByPHP(ShakeByPhpCallBack, gameEventCallBack,
+            "PlayerLuckDrawAction/luckDraw/", FormData);
+    }
+    int beishu;
+    int rewardNum;
+    public void ShakeByPhpCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
+    {
+        if (isSuccess)
+        {
+ 
+            JsonData result_data = JsonMapper.ToObject(result);
+            int status = (int)result_data["status"];
+
+            if (status == 1)
+            {
+                JsonData data = result_data["data"];
+                if (data != null)
+                {
+                    if (data.Count == 0)
+                    {
+                        // An empty data object ends here without calling the success callback, so
+                        // loading stays up and the tree does not shake.
+                        return;
+                    }
+                    int multiple = (int)data["multiple"];
+                    int reward = (int)data["reward"];
+                    beishu = multiple;
+                    rewardNum = reward;
+
+
+                }
+            }
+            else
+            {
+                
+                string request = (string)result_data["info"]["message"];
+
+                SystemPopUpBox.GetInstance().ShowPromptInfoBg(request,"PlayerInfoUICanvas");
+            }
+           
+        }
+      
+
+        // The callback gets the network result, not the server status, so a refused shake still
+        // animates and updates buttons.
+        if (gameEventCallBack != null)
+        {
+            gameEventCallBack(isSuccess);
+
+        }
+    }
+    /// <summary>
+    /// Shows the remaining exchange count as sprite digits; 10 or more uses two images, e.g. 23
+    /// loads digits 2 and 3.
+    /// </summary>
+    public void numberimagescale()
+    {
+        int fan = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber;
+        if (fan > 9)
+        {
+            numberimage.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + fan / 10);
+            numberimage.SetNativeSize();
+            numberimage2.gameObject.SetActive(true);
+            numberimage2.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + fan % 10);
+            numberimage2.SetNativeSize();
+            if (fan % 10 == 0)
+            {
+                // A zero second digit sits 4 units further right than other digits.
+                numberimage.transform.localPosition=new Vector3(89, 8, 0);
+                numberimage2.transform.localPosition = new Vector3(130, 8, 0);
+              
+
+            }
+            else
+            {
+                numberimage.transform.localPosition = new Vector3(89, 8, 0);
+                numberimage2.transform.localPosition = new Vector3(126, 8, 0);
+                
+            }
+
+        }
+        else
+        {
+            numberimage.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + fan);
+            numberimage.transform.localPosition = new Vector3(108, 8, 0);
+            numberimage2.gameObject.SetActive(false);
+            numberimage.SetNativeSize();
+        }
+
+    }
+    /// <summary>
+    /// Button priority: free shake if any remain, otherwise exchange if any remain, otherwise the
+    /// disabled button.
+    /// </summary>
+    void ButtonUpdate()
+    {
+
+        if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber > 0)//有免费
+        {
+            ButtonFree();
+            FreeNumText.gameObject.SetActive(true);
+            FreeNumText.text = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber + "/" + WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumberMax;
+            ColdDownTime.gameObject.SetActive(false);
+            FreeDescribeText.gameObject.SetActive(false);
+        }
+        else if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber <= 0)//没有免费
+        {
+            if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber > 0)//可以兑换
+            {
+                ButtonChange();
+                FreeNumText.gameObject.SetActive(false);
+                ColdDownTime.gameObject.SetActive(true);
+                FreeDescribeText.gameObject.SetActive(false);
+            }
+            else
+            {
+
+                ButtonGray();
+                FreeNumText.gameObject.SetActive(false);
+                ColdDownTime.gameObject.SetActive(false);
+                FreeDescribeText.gameObject.SetActive(true);
+             
+
+            }
+        }
+        
+    }
+    void ButtonFree()
+    {
+        Freebtn.gameObject.SetActive(true);
+        Changebtn.gameObject.SetActive(false);
+        DisEnablebtn.gameObject.SetActive(false);
+    }
+    void ButtonChange()
+    {
+        Freebtn.gameObject.SetActive(false);
+        Changebtn.gameObject.SetActive(true);
+        DisEnablebtn.gameObject.SetActive(false);
+    }
+    void ButtonGray()
+    {
+            Freebtn.gameObject.SetActive(false);
+        Changebtn.gameObject.SetActive(false);
+        DisEnablebtn.gameObject.SetActive(true);
+    }
+}

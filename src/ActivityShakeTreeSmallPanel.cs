@@ -45,6 +45,9 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         this.data = data;
 
         _name = "activity/" + data.Activity_ImageFileName;
+        // The reward popup's bundle is loaded now, so it is there when a draw completes.
+        AssetResources.instance.AddAssetName("activity/ShakeRewardPrefabs");
+        AssetResources.instance.LoadAssetBundleByName("activity/ShakeRewardPrefabs");
         ButtonUpdate();
         numberimagescale();
         AnimNormal();
@@ -57,7 +60,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     {
         _name = "activity/ShakeRewardPrefabs";
 
-        // Expects the ShakeRewardPrefabs bundle to be loaded already; nothing here waits for it.
+        // The bundle was loaded by Init; nothing here waits for it.
         GameObject rewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
         GameObject rewardInstance = Instantiate(rewardPrefab) as GameObject;
         rewardInstance.gameObject.transform.parent = GameObject.Find("PlayerInfoUI/PlayerInfoUICanvas").transform;
@@ -94,10 +97,11 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     public  void CompleteCallBack(Spine.AnimationState state, int trackIndex, int loopCount)
     {
         AnimNormal();
-        // awardList is never filled in this class, so this check never opens the popup.
+        // awardList holds the last successful draw's reward; it is emptied once the popup is shown.
         if(awardList.Count>0)
         {
             foundprefabs();
+            awardList.Clear();
         }
         
     }
@@ -108,9 +112,13 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     public void ShakeTreeSuccessByFree(bool isSuccess)
     {
        
-        // Local free-shake timer restarts at 24 h = 86400 s; the free count itself is not
-        // decremented here.
+        // Local free-shake timer restarts at 24 h = 86400 s, and the free count goes down as the
+        // exchange path's count does.
         WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGiveTime = 24 * 3600;
+        if(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber!=0)
+        {
+        WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber - 1;
+        }
         NetLoading.GetInstance().EndLoading();
 
         ButtonUpdate();
@@ -197,6 +205,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
                     int reward = (int)data["reward"];
                     beishu = multiple;
                     rewardNum = reward;
+                    awardList.Add(new AwardData(WelroTro.Data.PlayerData.PlayerInfo.GoldPropID, reward));
 
 
                 }

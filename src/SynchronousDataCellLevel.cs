@@ -40,8 +40,7 @@ public class SynchronousDataCellLevel :  SynchronousDataCell
 	
 	public override string GetSaveString()
 	{
-        return string.Empty + levelID + "|" + levelStar + "|" + levelScore + "|" + winStatus + "|" + rewardGold + "|" + rewardGerms + "|" + rewardVirus
-            + "|" + energyNum
+        return string.Empty + levelID + "|" + levelScore + "|" + levelStar + "|" + winStatus + "|" + energyNum + "|" + rewardGold + "|" + rewardGerms + "|" + rewardVirus
             + "|" + refillTime;
     }
 }

@@ -1,0 +1,8 @@
+namespace WelroTro.Data.Shop
+{
+	public class SpendData
+	{
+		public SpendType Types;
+		public int Value;
+	}
+}

@@ -1,0 +1,10 @@
+namespace WelroTro
+{
+	public static class WelrotroLog
+	{
+		public static void Debug(string message)
+		{
+			UnityEngine.Debug.Log(message);
+		}
+	}
+}

@@ -60,14 +60,17 @@ public class PanelTests : GameTest
         Assert.True(panel.btnText1.gameObject.activeSelf);
         Assert.True(Shown(panel, "RedDot"));
 
+        GameObject.Find("SystemPopUpBox").GetComponent<Text>().text = null;
         panel.MeetRequirements();
         Host.RunUntilIdle();
+        Assert.Equal("您已经成功提交,请静候佳音", Prompt());
         Assert.Null(GameObject.Find("ActivityRechargeSmallPanelPrefabs(Clone)"));
 
         ActivityRechargeSmallPanel reopened = Scene.Recharge();
         Host.RunUntilIdle();
         Assert.Equal(2, reopened.typle);
         Assert.True(reopened.btnText1.gameObject.activeSelf);
+        Assert.True(Shown(reopened, "RedDot"));
     }
 
     [Fact]

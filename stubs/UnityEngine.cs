@@ -25,7 +25,7 @@ namespace UnityEngine
 
         // Like the engine, a destroyed object compares equal to null.
         static bool Alive(Object o) => !(o is null) && !o.destroyed;
-        public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
+        public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || !Alive(a) && !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => base.Equals(o);
         public override int GetHashCode() => base.GetHashCode();

@@ -14,6 +14,7 @@ public abstract class GameTest
     {
         Scene.Start();
         Scene.Login(nextPlayerID++);
+        LinesDefine.PhpServerUrl = Scene.Server.Url;
         LinesDefine.IsCheatVersion = false;
         LinesDefine.IsPayChoose = 0;
         NativeManager.Instance.answerPaid = false;

@@ -71,6 +71,11 @@ public class PanelTests : GameTest
         Assert.Equal(2, reopened.typle);
         Assert.True(reopened.btnText1.gameObject.activeSelf);
         Assert.True(Shown(reopened, "RedDot"));
+
+        using (GameServer closed = new GameServer()) LinesDefine.PhpServerUrl = closed.Url;
+        reopened.Reck();
+        Host.RunUntilIdle();
+        Assert.Equal(1, reopened.typle);
     }
 
     [Fact]
@@ -155,6 +160,7 @@ public class PanelTests : GameTest
         Assert.Equal("prop 1 x200", GameObject.Find("CanvasMainMap/AwardPanel/Award0").GetComponent<Text>().text);
         Assert.True(Shown(panel, "RedDot"));
 
+        Click(panel.transform.FindChild("FirstTask/Claim"));
         Click(panel.transform.FindChild("FirstTask/Claim"));
         Click(rows[2].btn);
         Assert.Equal((550f, 3), (player.playerDiamonds, player.playerItems[12]));

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using LitJson;
 using WelroTro.Data;
 using WelroTro.Data.PlayerData;
@@ -78,11 +79,14 @@ namespace WelroTro.HttpCommand
 
 		private void GetTaskListByPhpCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
 		{
-			JsonData result_data = isSuccess ? JsonMapper.ToObject(result) : null;
-			isSuccess = isSuccess && (int)result_data["status"] == 1;
 			if (isSuccess)
 			{
-				TaskDataList.GetInstance().MyTaskList = JsonMapper.ToObject<System.Collections.Generic.List<MyTaskData>>(result_data["data"].ToJson());
+				JsonData result_data = JsonMapper.ToObject(result);
+				isSuccess = (int)result_data["status"] == 1;
+				if (isSuccess)
+				{
+					TaskDataList.GetInstance().MyTaskList = JsonMapper.ToObject<List<MyTaskData>>(result_data["data"].ToJson());
+				}
 			}
 			gameEventCallBack(isSuccess);
 		}

@@ -135,7 +135,6 @@ namespace UnityEngine
             foreach (string part in path.Split('/')) found = found?.children.FirstOrDefault(c => c.gameObject.name == part);
             return found;
         }
-        public int childCount => children.Count;
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 

@@ -39,6 +39,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     void OnDestroy()
     {
         AssetResources.instance.RemoveUseAsseteName(_name);
+        AssetResources.instance.RemoveUseAsseteName("activity/ShakeRewardPrefabs");
     }
     public void Init(ActivityShakeTreeData data)
     {
@@ -58,10 +59,10 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     }
     public void foundprefabs()
     {
-        _name = "activity/ShakeRewardPrefabs";
+        string rewardName = "activity/ShakeRewardPrefabs";
 
         // The bundle was loaded by Init; nothing here waits for it.
-        GameObject rewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name, string.Empty);
+        GameObject rewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(rewardName, string.Empty);
         GameObject rewardInstance = Instantiate(rewardPrefab) as GameObject;
         rewardInstance.gameObject.transform.parent = GameObject.Find("PlayerInfoUI/PlayerInfoUICanvas").transform;
         rewardInstance.transform.localPosition = new Vector3(0, -93, 0);
@@ -111,6 +112,12 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     }
     public void ShakeTreeSuccessByFree(bool isSuccess)
     {
+        if (!isSuccess)
+        {
+            // A refused or failed draw changes nothing; only the loading mask goes.
+            NetLoading.GetInstance().EndLoading();
+            return;
+        }
        
         // Local free-shake timer restarts at 24 h = 86400 s, and the free count goes down as the
         // exchange path's count does.
@@ -127,6 +134,12 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     }
     public void ShakeTreeSuccessByExchange(bool isSuccess)
     {
+        if (!isSuccess)
+        {
+            // A refused or failed draw changes nothing; only the loading mask goes.
+            NetLoading.GetInstance().EndLoading();
+            return;
+        }
         // Guards against the local exchange count going below zero.
         if(WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber!=0)
         { 
@@ -193,14 +206,9 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
             if (status == 1)
             {
                 JsonData data = result_data["data"];
-                if (data != null)
+                // An empty data object carries no reward: the tree shakes with no popup.
+                if (data != null && data.Count > 0)
                 {
-                    if (data.Count == 0)
-                    {
-                        // An empty data object ends here without calling the success callback, so
-                        // loading stays up and the tree does not shake.
-                        return;
-                    }
                     int multiple = (int)data["multiple"];
                     int reward = (int)data["reward"];
                     beishu = multiple;
@@ -213,6 +221,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
             else
             {
                 
+                isSuccess = false;
                 string request = (string)result_data["info"]["message"];
 
                 SystemPopUpBox.GetInstance().ShowPromptInfoBg(request,"PlayerInfoUICanvas");
@@ -221,8 +230,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         }
       
 
-        // The callback gets the network result, not the server status, so a refused shake still
-        // animates and updates buttons.
+        // The callback gets false for a failed request or a refused draw.
         if (gameEventCallBack != null)
         {
             gameEventCallBack(isSuccess);

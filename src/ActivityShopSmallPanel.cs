@@ -43,8 +43,9 @@ public class ActivityShopSmallPanel : MonoBehaviour
         // is available.
         bg.sprite = WelroTro.WelrotroSprite.LoadSprite(data.activityShopData.Item_ImageFileName,"ActivityBg");
 
-        StartCoroutine(LoadSpriteAndShow());
+        // The mask goes up first: a bundle that is already loaded ends the load, and the mask, at once.
         NetLoading.GetInstance().ShowLoading();
+        StartCoroutine(LoadSpriteAndShow());
 		// Only in the cheat build and for the item with this exact name is the button art swapped.
 		if(LinesDefine.IsCheatVersion&&data.activityShopData.Item_Name == "角色全开")
 		{

@@ -91,7 +91,8 @@ public class ActivityTaskSmallPanel : MonoBehaviour
             if (task.taskID == 100)
             {
                 fristItem.InitItemData(task);
-                // The first slot is reused, so each rebuild adds one more listener to its button.
+                // The first slot is reused, so its listener from an earlier build is removed first.
+                fristItem.btn.onClick.RemoveAllListeners();
                 fristItem.btn.onClick.AddListener(() =>
                 {
                     FristTaskFinish(fristItem);

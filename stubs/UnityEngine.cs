@@ -364,6 +364,7 @@ namespace UnityEngine.Events
     {
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() => calls.ToList().ForEach(call => call());
 
         // A copied object's listeners that point into the copied tree point at the copies.

@@ -99,6 +99,11 @@ public class PanelTests : GameTest
         Assert.Equal("1/1", tree.FreeNumText.text);
         Assert.Equal(("Texture/Sweepstake/Catsmall/1", "Texture/Sweepstake/Catsmall/2"), (tree.numberimage.sprite.name, tree.numberimage2.sprite.name));
 
+        NetLoading.GetInstance().ShowLoading();
+        tree.ShakeByPhpCallBack(true, "{\"status\":0,\"info\":{\"message\":\"refused\"}}", tree.ShakeTreeSuccessByFree);
+        Assert.Equal(("refused", 1, "shu_stop"), (Prompt(), player.sweepstakeGivenumber, tree.skeleanimationTree.AnimationName));
+        Assert.Null(GameObject.Find("NetLoading"));
+
         Click(tree.Freebtn);
         Assert.Equal((0, 12), (player.sweepstakeGivenumber, player.sweepstakenumber));
         Assert.True(tree.Changebtn.gameObject.activeSelf);
@@ -108,6 +113,13 @@ public class PanelTests : GameTest
 
         Click(tree.Changebtn);
         Assert.Equal(11, player.sweepstakenumber);
+        Assert.Equal(2, GameObject.Find("PlayerInfoUICanvas").transform.Cast<Transform>().Count(t => t.gameObject.name == "ShakeRewardPrefabs(Clone)"));
+
+        NetLoading.GetInstance().ShowLoading();
+        tree.ShakeByPhpCallBack(true, "{\"status\":1,\"data\":{}}", tree.ShakeTreeSuccessByExchange);
+        Host.RunUntilIdle();
+        Assert.Equal((10, "shu_stop"), (player.sweepstakenumber, tree.skeleanimationTree.AnimationName));
+        Assert.Null(GameObject.Find("NetLoading"));
         Assert.Equal(2, GameObject.Find("PlayerInfoUICanvas").transform.Cast<Transform>().Count(t => t.gameObject.name == "ShakeRewardPrefabs(Clone)"));
 
         player.playerDiamonds = 49;
@@ -135,6 +147,8 @@ public class PanelTests : GameTest
         Assert.Equal((true, false), (Shown(pack21, "Shop21"), Shown(pack21, "Shop29")));
         Assert.Equal((false, true), (Shown(pack29, "Shop21"), Shown(pack29, "Shop29")));
         Assert.Equal((false, false), (Shown(pack20, "Shop21"), Shown(pack20, "Shop29")));
+        Scene.Shop(21);
+        Assert.Null(GameObject.Find("NetLoading"));
 
         ActivityShop handed = null;
         pack21.ActivityCallback = shop => handed = shop;
@@ -165,5 +179,10 @@ public class PanelTests : GameTest
         Click(rows[2].btn);
         Assert.Equal((550f, 3), (player.playerDiamonds, player.playerItems[12]));
         Assert.False(Shown(panel, "RedDot"));
+
+        panel.Init(panel.data);
+        Host.RunUntilIdle();
+        panel.transform.FindChild("FirstTask/Claim").GetComponent<Button>().onClick.Invoke();
+        Assert.Single(Host.coroutines);
     }
 }

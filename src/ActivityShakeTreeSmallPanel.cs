@@ -31,6 +31,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     public GameObject rewardPrefab;
     UIGridPanel gridPanel;
     string _name;
+    const string rewardName = "activity/ShakeRewardPrefabs";
     private List<AwardData> awardList = new List<AwardData>();
     void Awake()
     {
@@ -39,7 +40,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     void OnDestroy()
     {
         AssetResources.instance.RemoveUseAsseteName(_name);
-        AssetResources.instance.RemoveUseAsseteName("activity/ShakeRewardPrefabs");
+        AssetResources.instance.RemoveUseAsseteName(rewardName);
     }
     public void Init(ActivityShakeTreeData data)
     {
@@ -47,8 +48,8 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
 
         _name = "activity/" + data.Activity_ImageFileName;
         // The reward popup's bundle is loaded now, so it is there when a draw completes.
-        AssetResources.instance.AddAssetName("activity/ShakeRewardPrefabs");
-        AssetResources.instance.LoadAssetBundleByName("activity/ShakeRewardPrefabs");
+        AssetResources.instance.AddAssetName(rewardName);
+        AssetResources.instance.LoadAssetBundleByName(rewardName);
         ButtonUpdate();
         numberimagescale();
         AnimNormal();
@@ -59,8 +60,6 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     }
     public void foundprefabs()
     {
-        string rewardName = "activity/ShakeRewardPrefabs";
-
         // The bundle was loaded by Init; nothing here waits for it.
         GameObject rewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(rewardName, string.Empty);
         GameObject rewardInstance = Instantiate(rewardPrefab) as GameObject;

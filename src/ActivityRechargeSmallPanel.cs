@@ -59,9 +59,9 @@ public class ActivityRechargeSmallPanel : MonoBehaviour
             Money.text = MoneyNumber.ToString()+"/"+"168";
             // Bar width scales linearly to 770 at the goal, e.g. 84 spent gives 84 * 770 / 168 =
             // 385.
-            float height = MoneyNumber * 770 / 168;
-            RectTransform Height = Progress.gameObject.transform.GetComponent<RectTransform>();
-            Height.sizeDelta = new Vector2(height, 28);
+            float width = MoneyNumber * 770 / 168;
+            RectTransform progressRect = Progress.gameObject.transform.GetComponent<RectTransform>();
+            progressRect.sizeDelta = new Vector2(width, 28);
 
         }
 
@@ -95,7 +95,7 @@ public class ActivityRechargeSmallPanel : MonoBehaviour
         {
             if (isSuccess)
             {
-				Debug.Log ("UseShopByPHPCallBack ===" + result);
+				Debug.Log ("RechargeNumberyByPHPCallBack ===" + result);
                 JsonData result_data = JsonMapper.ToObject(result);
                 int status = (int)result_data["status"];
 
@@ -187,24 +187,23 @@ public class ActivityRechargeSmallPanel : MonoBehaviour
         else
         {
             NetLoading.GetInstance().ShowLoading();
-            // Loading is shown here and ended in AddAddSweepstakePass1 once the form is placed.
-            StartCoroutine(LoadResutAddSweepstakePass1("activity/ActivityRechargeSmallPanelPrefabs", "ActivityRechargeSmallPanelPrefabs"));
+            // Loading is shown here and ended in AddPhoneForm once the form is placed.
+            StartCoroutine(LoadPhoneForm("activity/ActivityRechargeSmallPanelPrefabs", "ActivityRechargeSmallPanelPrefabs"));
         }
         
     }
-    private IEnumerator LoadResutAddSweepstakePass1(string assetName, string prefabName)
+    private IEnumerator LoadPhoneForm(string assetName, string prefabName)
     {
-        string copyBattleAssetName = assetName;
         AssetResources.instance.AddAssetName(assetName);
-        AssetResources.instance.LoadAssetBundleByName(copyBattleAssetName);
-        while (!AssetResources.instance.IsRequestDone(copyBattleAssetName))
+        AssetResources.instance.LoadAssetBundleByName(assetName);
+        while (!AssetResources.instance.IsRequestDone(assetName))
         {
             yield return 0;
 
         }
-        GameObject copy = AssetResources.instance.GetContentsByMainAssete<GameObject>(copyBattleAssetName, string.Empty);
+        GameObject formPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(assetName, string.Empty);
 
-        AddAddSweepstakePass1(copy);
+        AddPhoneForm(formPrefab);
     }
     void OnDestroy()
     {
@@ -214,14 +213,14 @@ public class ActivityRechargeSmallPanel : MonoBehaviour
     /// Places the form under PlayerInfoUICanvas at the origin and gives it a link back to this
     /// panel so it can mark success.
     /// </summary>
-    public void AddAddSweepstakePass1(GameObject Sweepstakepass1)
+    public void AddPhoneForm(GameObject formPrefab)
     { 
-                GameObject pass1Copy = Instantiate(Sweepstakepass1) as GameObject;
-        ActivityRechargeSmallPanelPrefabs actpref = pass1Copy.GetComponent<ActivityRechargeSmallPanelPrefabs>();
-                pass1Copy.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
-                pass1Copy.transform.localPosition = new Vector3(0, 0, 0);
-                pass1Copy.transform.localScale = new Vector3(1, 1, 1);
-                actpref.activel = this;
+                GameObject form = Instantiate(formPrefab) as GameObject;
+        ActivityRechargeSmallPanelPrefabs formPanel = form.GetComponent<ActivityRechargeSmallPanelPrefabs>();
+                form.transform.SetParent(GameObject.Find("PlayerInfoUICanvas").transform);
+                form.transform.localPosition = new Vector3(0, 0, 0);
+                form.transform.localScale = new Vector3(1, 1, 1);
+                formPanel.activel = this;
                 NetLoading.GetInstance().EndLoading();
     }
     public void GoToRecharge()

@@ -75,7 +75,7 @@ public class ActivityRechargeSmallPanelPrefabs : MonoBehaviour
     {
         if (isSuccess)
         {
-			Debug.Log ("UseShopByPHPCallBack ===" + result);
+			Debug.Log ("RechargeNumberyByPHPCallBack ===" + result);
 			JsonData result_data = JsonMapper.ToObject(result);
 			int status = (int)result_data["status"];
 

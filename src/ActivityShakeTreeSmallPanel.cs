@@ -51,23 +51,23 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         AssetResources.instance.AddAssetName(rewardName);
         AssetResources.instance.LoadAssetBundleByName(rewardName);
         ButtonUpdate();
-        numberimagescale();
+        ShowExchangeCount();
         AnimNormal();
     }
     public void state()
     {
-        foundprefabs();
+        ShowRewardPopup();
     }
-    public void foundprefabs()
+    public void ShowRewardPopup()
     {
         // The bundle was loaded by Init; nothing here waits for it.
-        GameObject rewardPrefab = (GameObject)AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(rewardName, string.Empty);
+        GameObject rewardPrefab = AssetResources.instance.GetContentsByMainAssete<GameObject>(rewardName, string.Empty);
         GameObject rewardInstance = Instantiate(rewardPrefab) as GameObject;
-        rewardInstance.gameObject.transform.parent = GameObject.Find("PlayerInfoUI/PlayerInfoUICanvas").transform;
+        rewardInstance.transform.parent = GameObject.Find("PlayerInfoUI/PlayerInfoUICanvas").transform;
         rewardInstance.transform.localPosition = new Vector3(0, -93, 0);
         rewardInstance.transform.localScale = new Vector3(1, 1, 1);
-        // beishu and rewardNum come from the last successful luckDraw reply.
-        rewardInstance.GetComponent<ShakeReward>().InitData(beishu, rewardNum);
+        // multiple and rewardNum come from the last successful luckDraw reply.
+        rewardInstance.GetComponent<ShakeReward>().InitData(multiple, rewardNum);
     }
     void AnimNormal()
     {
@@ -100,7 +100,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         // awardList holds the last successful draw's reward; it is emptied once the popup is shown.
         if(awardList.Count>0)
         {
-            foundprefabs();
+            ShowRewardPopup();
             awardList.Clear();
         }
         
@@ -128,7 +128,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         NetLoading.GetInstance().EndLoading();
 
         ButtonUpdate();
-        numberimagescale();
+        ShowExchangeCount();
         AnimShake();
     }
     public void ShakeTreeSuccessByExchange(bool isSuccess)
@@ -147,7 +147,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         NetLoading.GetInstance().EndLoading();
 
         ButtonUpdate();
-        numberimagescale();
+        ShowExchangeCount();
         AnimShake();
     }
     public void StartSweepStake()
@@ -192,7 +192,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         httpCommand.HttpCommandByPHP(ShakeByPhpCallBack, gameEventCallBack,
             "PlayerLuckDrawAction/luckDraw/", FormData);
     }
-    int beishu;
+    int multiple;
     int rewardNum;
     public void ShakeByPhpCallBack(bool isSuccess, string result, CommandDelegateGameCallBack gameEventCallBack)
     {
@@ -208,11 +208,9 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
                 // An empty data object carries no reward: the tree shakes with no popup.
                 if (data != null && data.Count > 0)
                 {
-                    int multiple = (int)data["multiple"];
-                    int reward = (int)data["reward"];
-                    beishu = multiple;
-                    rewardNum = reward;
-                    awardList.Add(new AwardData(WelroTro.Data.PlayerData.PlayerInfo.GoldPropID, reward));
+                    multiple = (int)data["multiple"];
+                    rewardNum = (int)data["reward"];
+                    awardList.Add(new AwardData(WelroTro.Data.PlayerData.PlayerInfo.GoldPropID, rewardNum));
 
 
                 }
@@ -240,17 +238,17 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
     /// Shows the remaining exchange count as sprite digits; 10 or more uses two images, e.g. 23
     /// loads digits 2 and 3.
     /// </summary>
-    public void numberimagescale()
+    public void ShowExchangeCount()
     {
-        int fan = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber;
-        if (fan > 9)
+        int exchangeCount = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakenumber;
+        if (exchangeCount > 9)
         {
-            numberimage.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + fan / 10);
+            numberimage.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + exchangeCount / 10);
             numberimage.SetNativeSize();
             numberimage2.gameObject.SetActive(true);
-            numberimage2.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + fan % 10);
+            numberimage2.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + exchangeCount % 10);
             numberimage2.SetNativeSize();
-            if (fan % 10 == 0)
+            if (exchangeCount % 10 == 0)
             {
                 // A zero second digit sits 4 units further right than other digits.
                 numberimage.transform.localPosition=new Vector3(89, 8, 0);
@@ -268,7 +266,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
         }
         else
         {
-            numberimage.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + fan);
+            numberimage.sprite = Resources.Load<Sprite>("Texture/Sweepstake/Catsmall/" + exchangeCount);
             numberimage.transform.localPosition = new Vector3(108, 8, 0);
             numberimage2.gameObject.SetActive(false);
             numberimage.SetNativeSize();
@@ -287,7 +285,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
             ButtonFree();
             FreeNumText.gameObject.SetActive(true);
             FreeNumText.text = WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber + "/" + WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumberMax;
-            ColdDownTime.gameObject.SetActive(false);
+            ColdDownTime.SetActive(false);
             FreeDescribeText.gameObject.SetActive(false);
         }
         else if (WelroTro.Data.PlayerData.PlayerInfo.instance.playerData.sweepstakeGivenumber <= 0)//没有免费
@@ -296,7 +294,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
             {
                 ButtonChange();
                 FreeNumText.gameObject.SetActive(false);
-                ColdDownTime.gameObject.SetActive(true);
+                ColdDownTime.SetActive(true);
                 FreeDescribeText.gameObject.SetActive(false);
             }
             else
@@ -304,7 +302,7 @@ public class ActivityShakeTreeSmallPanel : MonoBehaviour
 
                 ButtonGray();
                 FreeNumText.gameObject.SetActive(false);
-                ColdDownTime.gameObject.SetActive(false);
+                ColdDownTime.SetActive(false);
                 FreeDescribeText.gameObject.SetActive(true);
              
 

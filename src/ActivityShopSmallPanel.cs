@@ -75,10 +75,10 @@ public class ActivityShopSmallPanel : MonoBehaviour
 		}
         NetLoading.GetInstance().EndLoading();
 
-		Initdiffent ();
+		InitOverlays ();
 	}
 
-	public void Initdiffent()
+	public void InitOverlays()
 	{
 		// Items 21 and 29 each switch on their own extra overlay; other ids show neither.
 		if(data.activityShopData.Item_Id == 21)

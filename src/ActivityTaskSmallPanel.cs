@@ -118,7 +118,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour
 
     private void TaskFinish(TaskItem item)
     {
-        //dont finis
+        // Only a claimable task (2) is sent.
         if(item.data.CurStart != 2)
         {
             return;
@@ -153,8 +153,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour
             PlayerInfo.instance.AddInfoDataByPropID(tmpItem.data.rewardID, tmpItem.data.rewardNum);
 
             List<AwardData> awardList = new List<AwardData>();
-            AwardData award = new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum);
-            awardList.Add(award);
+            awardList.Add(new AwardData(tmpItem.data.rewardID, tmpItem.data.rewardNum));
 
             // Requires CanvasMainMap in the scene to show the award.
             AwardManager.GetInstance().ShowAward(awardList, GameObject.Find("CanvasMainMap").transform, 0);
@@ -183,8 +182,7 @@ public class ActivityTaskSmallPanel : MonoBehaviour
             PlayerInfo.instance.AddInfoDataByPropID(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum);
 
             List<AwardData> awardList = new List<AwardData>();
-            AwardData award = new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum);
-            awardList.Add(award);
+            awardList.Add(new AwardData(fristTmpItem.data.rewardID, fristTmpItem.data.rewardNum));
 
             AwardManager.GetInstance().ShowAward(awardList, GameObject.Find("CanvasMainMap").transform, 0);
             CheckReadTest();

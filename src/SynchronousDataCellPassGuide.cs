@@ -23,7 +23,7 @@ public class SynchronousDataCellPassGuide : SynchronousDataCell
 		// 服务器会把时间计算好的
 		guideType = int.Parse(values[SynchronousDataCountI++]);
 		guideStep = int.Parse(values[SynchronousDataCountI++]);
-        refillTime = (string)values[SynchronousDataCountI++];
+        refillTime = values[SynchronousDataCountI++];
 	}
 	
 	public override string GetSaveString()

@@ -43,15 +43,15 @@ public class VipDataList
 		InitLocalData();
 	}
 	
-	private static VipDataList _instace = null;
+	private static VipDataList _instance = null;
 	
 	public static VipDataList GetInstance()
 	{
-		if (_instace == null)
+		if (_instance == null)
 		{
-			_instace = new VipDataList();
+			_instance = new VipDataList();
 		}
-		return _instace;
+		return _instance;
 	}
 	
 	public void InitLocalData()
@@ -101,9 +101,7 @@ public class VipDataList
 			data_one.RewardID = new int[temps.Length];
 			for (int j = 0; j < temps.Length; j++)
 			{
-				int tempItemID = System.Int32.Parse(temps[j]);
-				
-				data_one.RewardID[j] = tempItemID;
+				data_one.RewardID[j] = System.Int32.Parse(temps[j]);
 			}
 			
 			// ************解析RewardCount
@@ -111,8 +109,7 @@ public class VipDataList
 			data_one.RewardCount = new int[temps.Length];
 			for (int j = 0; j < temps.Length; j++)
 			{
-				int tempItemCount = System.Int32.Parse(temps[j]);
-				data_one.RewardCount[j] = tempItemCount;
+				data_one.RewardCount[j] = System.Int32.Parse(temps[j]);
 			}
 			
 			int diamond = int.Parse(source[5]);
@@ -208,8 +205,7 @@ public class VipDataList
 	
 	public MyMonthlyData AddMyMonthlyDataByID(int id,int remainTime)
 	{
-		MyMonthlyData mmd = null;
-		mmd = GetMyMonthlyDataByID(id);
+		MyMonthlyData mmd = GetMyMonthlyDataByID(id);
 		if(mmd == null)
 		{
 			mmd = new MyMonthlyData();

@@ -27,7 +27,7 @@ namespace WelroTro.Data.PlayerData
 		{
 			if (data.Equals(string.Empty))
 			{
-				WelrotroLog.Debug("PlayerLuckDrawDataList InitData : Data initialization failed!");
+				WelrotroLog.Debug("StoreDataList InitData : Data initialization failed!");
 				return;
 			}
 			
@@ -58,7 +58,7 @@ namespace WelroTro.Data.PlayerData
 				
 				StoreList.Add( tempInfo );
 			}
-			WelrotroLog.Debug("PlayerLuckDrawDataList InitData Sucess");
+			WelrotroLog.Debug("StoreDataList InitData Sucess");
 		}
 		
 		public StoreData GetStoreData( int itemsID )

@@ -15,7 +15,7 @@ namespace WelroTro.Data.Shop
 		public ArrayList Shoplist;
 		private string CSVName = "Shop_Data.csv";
 		
-		private static ShopDataList _instace = null;
+		private static ShopDataList _instance = null;
 		
 		private ShopDataList()
 		{
@@ -25,11 +25,11 @@ namespace WelroTro.Data.Shop
 		
 		public static ShopDataList GetInstance()
 		{
-			if (_instace == null)
+			if (_instance == null)
 			{
-				_instace = new ShopDataList();
+				_instance = new ShopDataList();
 			}
-			return _instace;
+			return _instance;
 		}
 		
 		public void InitLocalData()
@@ -41,7 +41,7 @@ namespace WelroTro.Data.Shop
 		{
 			if (data.Equals(string.Empty))
 			{
-				UnityEngine.Debug.Log("PropDataList InitData : Data initialization failed!");
+				UnityEngine.Debug.Log("ShopDataList InitData : Data initialization failed!");
 				return;
 			}
 			if (Shoplist.Count > 0)
@@ -74,8 +74,6 @@ namespace WelroTro.Data.Shop
 	            sd.Item_Name = words[2];
 	            sd.Item_Description = words[3];
 				
-				sd.Item_SpendData = new SpendData();
-
 				int diamond = int.Parse(words[4]);
 				int gold = int.Parse(words[5]);
 				int money = int.Parse(words[6]);
@@ -239,8 +237,7 @@ namespace WelroTro.Data.Shop
 							System.Collections.Generic.List<AwardData> list = new System.Collections.Generic.List<AwardData>();
 							for (int i = 0; i < item.Item_PropID.Length; i++)
 							{
-								AwardData award = new AwardData(item.Item_PropID[i],item.Item_PropCount[i]);
-								list.Add(award);
+								list.Add(new AwardData(item.Item_PropID[i],item.Item_PropCount[i]));
 							}
 							NetLoading.GetInstance().EndLoading();
 							AwardManager.GetInstance().ShowAward(list, GameObject.Find("CanvasChoose").transform , 4);
@@ -325,7 +322,7 @@ namespace WelroTro.Data.Shop
 	        }
             NetLoading.GetInstance().EndLoading();
 
-	        GameObject payPrefabs = (GameObject)(AssetResources.instance.GetContentsByMainAssete<UnityEngine.Object>(_name));
+	        GameObject payPrefabs = AssetResources.instance.GetContentsByMainAssete<GameObject>(_name);
 
 	        Transform parent = GameObject.Find("PlayerInfoUICanvas").transform;
             GameObject payChoose = UnityEngine.Object.Instantiate(payPrefabs) as GameObject;
